@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[CreateAssetMenu(menuName = "Inventory Item Data")]
+public class InventoryItemData : ScriptableObject
+{
+    public string id;
+    public string displayName;
+    public Sprite icon;
+    public GameObject prefab;
+}
