@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class PlayerMovement : MonoBehaviour
 {
-    public CharacterController controller;
+    public UnityEngine.CharacterController controller;
 
     public Transform groundCheck;
     public LayerMask groundmask;

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The one scene helper: it builds what a scene would hold and sets the fields as the Inspector would.
+public abstract class World
+{
+    protected const int GroundLayer = 8;
+    protected readonly List<int> loaded = new List<int>();
+
+    protected World()
+    {
+        EngineLoop.Reset();
+        SceneManager.sceneLoaded += (scene, mode) => loaded.Add(scene.buildIndex);
+    }
+
+    protected static GameObject Obj(string name, float x = 0, float y = 0, float z = 0, GameObject parent = null, bool active = true)
+    {
+        var o = new GameObject(name);
+        o.transform.parent = parent?.transform;
+        o.transform.localPosition = new Vector3(x, y, z);
+        o.SetActive(active);
+        return o;
+    }
+
+    protected static T Add<T>(GameObject o, Action<T> set = null) where T : Component, new()
+    {
+        T component = o.AddComponent<T>();
+        set?.Invoke(component);
+        return component;
+    }
+
+    protected static T Box<T>(GameObject o, float x = 1, float y = 1, float z = 1, bool trigger = true) where T : Collider, new() =>
+        Add<T>(o, c => { c.size = new Vector3(x, y, z); c.isTrigger = trigger; });
+
+    protected static AudioClip Clip(float seconds = 0.5f) => AudioClip.Create("clip", (int)(seconds * 1000), 1, 1000, false);
+
+    protected static AudioSource Sound(GameObject o, float seconds = 0.5f) => Add<AudioSource>(o, s => s.clip = Clip(seconds));
+
+    protected static Sprite Icon() => Sprite.Create(null, new Rect(), default);
+
+    // Sets a private serialized field, as the Inspector does.
+    protected static void Set(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+
+    protected static void Run(float seconds, params KeyCode[] keys) => EngineLoop.RunFor(seconds, keys);
+
+    protected static void Press(KeyCode key)
+    {
+        EngineLoop.Run(1, key);
+        EngineLoop.Run(1);
+    }
+
+    // Points the main camera at the object and clicks it.
+    protected static void Click(GameObject target)
+    {
+        Camera.main.transform.position = target.transform.position - new Vector3(0, 0, 2);
+        Camera.main.transform.rotation = Quaternion.identity;
+        Press(KeyCode.Mouse0);
+    }
+
+    // A ground, the lake's "Water" trigger and "First Person Player" with its camera, standing at (x, groundY, z).
+    protected static PlayerMovement Player(float x = 0, float z = 0, float groundY = 0)
+    {
+        GameObject ground = Obj("Ground", 0, groundY - 0.5f, z);
+        ground.layer = GroundLayer;
+        Box<BoxCollider>(ground, 100, 1, 100, false);
+        Box<MeshCollider>(Obj("Water", 0, 0, 60), 10, 4, 10);
+        GameObject player = Obj("First Person Player", x, groundY + 1, z);
+        var controller = Add<UnityEngine.CharacterController>(player);
+        GameObject camera = Obj("Main Camera", 0, 0.6f, 0, player);
+        camera.tag = "MainCamera";
+        Add<Camera>(camera);
+        Add<CameraScript>(camera, c => c.playerBody = player.transform);
+        return Add<PlayerMovement>(player, m =>
+        {
+            m.controller = controller;
+            m.groundCheck = Obj("GroundCheck", 0, -1, 0, player).transform;
+            m.groundmask = 1 << GroundLayer;
+            m.standingHeight = 2;
+            m.crouchHeight = 1;
+            m.steps = Sound(player);
+            m.waterSource = Sound(player);
+            m.waterSounds = new List<AudioClip> { Clip() };
+        });
+    }
+}
