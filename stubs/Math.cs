@@ -89,29 +89,30 @@ namespace UnityEngine
         {
             get
             {
-                Vector3 r = this * Vector3.right, u = this * Vector3.up, f = this * Vector3.forward;
-                float ex = (float)Math.Asin(Mathf.Clamp(-f.y, -1, 1)), ey, ez;
-                if (Math.Abs(f.y) < 0.9999f)
+                double m02 = 2.0 * (x * z + w * y), m12 = 2.0 * (y * z - w * x), m22 = 1 - 2.0 * (x * x + y * y);
+                double m10 = 2.0 * (x * y + w * z), m11 = 1 - 2.0 * (x * x + z * z);
+                double m00 = 1 - 2.0 * (y * y + z * z), m20 = 2.0 * (x * z - w * y);
+                double cos = Math.Sqrt(m02 * m02 + m22 * m22), ex = Math.Atan2(-m12, cos), ey, ez;
+                if (cos > 1e-6)
                 {
-                    ey = (float)Math.Atan2(f.x, f.z);
-                    ez = (float)Math.Atan2(r.y, u.y);
+                    ey = Math.Atan2(m02, m22);
+                    ez = Math.Atan2(m10, m11);
                 }
                 else
                 {
-                    ey = (float)Math.Atan2(-r.z, r.x);
+                    ey = Math.Atan2(-m20, m00);
                     ez = 0;
                 }
-                return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
+                return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
             }
         }
 
-        static float Wrap(float angle)
+        static float Wrap(double radians)
         {
-            angle %= 360;
+            float angle = (float)(radians * 180 / Math.PI % 360);
             if (angle < 0) angle += 360;
             return angle >= 360 ? 0 : angle;
         }
-
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
             a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -88,5 +89,65 @@ public abstract class World
             m.waterSource = Sound(player);
             m.waterSounds = new List<AudioClip> { Clip() };
         });
+    }
+
+    protected static int Quits(Action act)
+    {
+        int quits = 0;
+        Action count = () => quits++;
+        Application.quitting += count;
+        act();
+        Application.quitting -= count;
+        return quits;
+    }
+
+    protected static InventoryItemData Item(string name)
+    {
+        var item = ScriptableObject.CreateInstance<InventoryItemData>();
+        item.displayName = item.id = name;
+        item.icon = Icon();
+        return item;
+    }
+
+    protected static readonly InventoryItemData Empty = Item("Empty"), Rock = Item("Rock");
+
+    // The inventory: InventorySystem, the UI's sixteen slots, the equip slot and ThrowRock on the player.
+    protected static InventorySlots Inventory(GameObject player)
+    {
+        GameObject ui = Obj("InventoryUI"), equip = Obj("Empty");
+        InventorySlots slots = Add<InventorySlots>(ui, s => s.slots = new List<Slot>());
+        Add<InventorySystem>(Obj("InventorySystem"), s => { s.inventorySlots = slots; s.emptySlot = Empty; });
+        Image equipImage = Add<Image>(equip);
+        for (int i = 0; i < 16; i++)
+        {
+            GameObject slot = Obj("Slot" + i, parent: ui);
+            slots.slots.Add(Add<Slot>(slot, s =>
+            {
+                s.button = Add<Button>(slot, b => b.image = Add<Image>(slot));
+                s.emptySlot = Empty;
+                s.equipSlot = equip;
+                s.equipUI = equipImage;
+            }));
+        }
+        GameObject rock = Obj("Rock", parent: Obj("Prefabs", active: false));
+        Box<BoxCollider>(rock, 0.3f, 0.3f, 0.3f, false);
+        Add<Rigidbody>(rock);
+        slots.throwRock = Add<ThrowRock>(player, t =>
+        {
+            t.cam = Camera.main;
+            t.rockPrefab = rock;
+            t.emptySlot = Empty;
+            t.equipUI = equip;
+            t.equipImage = equipImage;
+            t.inventoryItemData = Rock;
+        });
+        return slots;
+    }
+
+    protected static PickupItem Pickup(InventoryItemData item, Collider player, float x, float z)
+    {
+        GameObject o = Obj(item.displayName, x, 1, z);
+        Box<BoxCollider>(o, 2, 2, 2);
+        return Add<PickupItem>(o, p => { p.objectOfItem = o; p.item = item; p.player = player; p.outline = Add<cakeslice.Outline>(o); });
     }
 }
