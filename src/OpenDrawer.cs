@@ -38,6 +38,7 @@ public class OpenDrawer : MonoBehaviour
                     openDrawer.Play("OpenDrawer");
                     sound.Play(0);
                     sword.SetActive(true);
+                    werewolf.setSword(true);
                     this.enabled = false;
                 
             }
