@@ -35,16 +35,16 @@ namespace UnityEngine
 
         internal override Vector3 Extents => new Vector3(radius, height / 2, radius);
 
-        // Moves by motion; going down, it stops on top of a solid collider that it stood above.
+        // Moves by motion, and stands on top of a solid collider that its centre was above.
         public void Move(Vector3 motion)
         {
             Vector3 after = transform.position + motion;
-            float bottomBefore = min.y;
+            float centerBefore = transform.position.y + center.y;
             foreach (Collider c in Physics.Live().Where(c => !c.isTrigger && c.gameObject != gameObject && !Physics.Ignored(this, c)))
             {
                 Vector3 lo = Min(after), hi = Max(after), cMin = c.min, cMax = c.max;
                 bool over = lo.x < cMax.x && hi.x > cMin.x && lo.z < cMax.z && hi.z > cMin.z;
-                if (motion.y < 0 && over && bottomBefore >= cMax.y - 1e-3f && lo.y < cMax.y) after.y += cMax.y - lo.y;
+                if (over && centerBefore >= cMax.y && lo.y < cMax.y) after.y += cMax.y - lo.y;
             }
             transform.position = after;
         }
