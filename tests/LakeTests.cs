@@ -96,7 +96,7 @@ public class LakeTests : World
 		Run(0.6f);
 		Assert.True(Played("CollapseBoulder1", "Boulder1Collapse") && !Played("CollapseBoulder2", "Boulder2Collapse"));
 		Run(3);
-		Assert.True(Played("CollapseBoulder3", "Boulder3Collapse") && Played("CollapseBoulder5", "Boulder5Collapse"));
+		for (int i = 2; i <= 5; i++) Assert.True(Played("CollapseBoulder" + i, $"Boulder{i}Collapse"));
 		Run(5);
 		Assert.Equal(10, Ghost.framesBetweenSwap);
 
