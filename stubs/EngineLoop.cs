@@ -59,17 +59,18 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             frameCount++;
-            List<MonoBehaviour> live = Behaviours();
-            foreach (MonoBehaviour b in live.Where(b => !b.awoken))
-            {
-                b.awoken = true;
-                b.Receive("Awake");
-            }
-            foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && !b.started))
-            {
-                b.started = true;
-                b.Receive("Start");
-            }
+            foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken))
+                if (b.gameObject.activeInHierarchy)
+                {
+                    b.awoken = true;
+                    b.Receive("Awake");
+                }
+            foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
+                if (b.isActiveAndEnabled)
+                {
+                    b.started = true;
+                    b.Receive("Start");
+                }
             foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
                 if (b.isActiveAndEnabled && b) b.Receive("Update");
             foreach (Coroutine c in coroutines.ToList()) Step(c);
