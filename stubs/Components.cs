@@ -141,17 +141,9 @@ namespace UnityEngine
         public static float fogDensity = 0.01f;
     }
 
-    public class Texture2D : Object
-    {
-        public Texture2D(int width, int height) { }
-    }
+    public class Texture2D : Object { }
 
-    public struct Rect
-    {
-        public float x, y, width, height;
-
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-    }
+    public struct Rect { }
 
     public class Sprite : Object
     {

@@ -55,7 +55,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public bool useGravity = true;
-        public bool isKinematic;
 
         public void AddTorque(Vector3 torque) => angularVelocity += torque * EngineLoop.deltaTime;
     }
@@ -143,7 +142,7 @@ namespace UnityEngine
             foreach (GameObject o in EngineLoop.objects.Where(o => o.activeInHierarchy).ToList())
             {
                 Rigidbody body = o.GetComponent<Rigidbody>();
-                if (body != null && !body.isKinematic)
+                if (body != null)
                 {
                     if (body.useGravity) body.velocity += gravity * dt;
                     o.transform.position += body.velocity * dt;
