@@ -94,7 +94,18 @@ namespace UnityEngine
             while (c.stack.Count > 0 && c.owner && c.owner.gameObject.activeInHierarchy)
             {
                 IEnumerator top = c.stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    // As in the engine, a coroutine that throws is logged and ends.
+                    Debug.Log(e);
+                    break;
+                }
+                if (!more)
                 {
                     c.stack.Pop();
                     continue;
