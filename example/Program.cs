@@ -127,7 +127,6 @@ static class Program
             slots.slots.Add(Add<Slot>(slot, s =>
             {
                 s.button = Add<Button>(slot, b => b.image = Add<Image>(slot));
-                s.data = empty;
                 s.emptySlot = empty;
                 s.equipSlot = equipped;
                 s.equipUI = equipImage;

@@ -40,7 +40,7 @@ public class InventorySystem : MonoBehaviour
             inventory.Add(newItem);
             itemDictionary.Add(referenceData, newItem);
 
-            inventorySlots.SetSlot(inventory.Count - 1, referenceData);
+            inventorySlots.SetSlot(inventorySlots.FindItem(null), referenceData);
 
 
         }

@@ -65,19 +65,21 @@ public class InventoryTests : World
 		InventorySlots slots = Inventory(player.gameObject);
 		Frames();
 		InventoryItemData key = Item("Key");
-		InventorySystem.current.Add(key);
 		InventorySystem.current.Add(Rock);
+		InventorySystem.current.Add(key);
 		Press(KeyCode.E);
 		Assert.Null(GameObject.Find("Rock(Clone)"));
 
-		slots.slots[1].button.onClick.Invoke();
+		slots.slots[0].button.onClick.Invoke();
 		Press(KeyCode.E);
 		GameObject thrown = GameObject.Find("Rock(Clone)");
 		Assert.True(thrown.GetComponent<Rigidbody>().velocity.z > 14);
-		Assert.True(InventorySystem.current.Get(Rock) == null && slots.slots[1].data == null && slots.slots[0].data == key && !slots.throwRock.rockEquipped);
+		Assert.True(InventorySystem.current.Get(Rock) == null && slots.slots[0].data == null && slots.slots[1].data == key && !slots.throwRock.rockEquipped);
 		Assert.True(slots.throwRock.equipUI.name == "Empty" && slots.throwRock.equipImage.sprite == Empty.icon);
 		Run(0.5f);
 		Assert.True(thrown.transform.position.z > 8);
+		InventorySystem.current.Add(Rock);
+		Assert.True(slots.slots[0].data == Rock && slots.slots[1].data == key);
 	}
 
 	[Fact]
