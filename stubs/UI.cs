@@ -79,7 +79,7 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public Vector3 destination { get; set; }
+        public Vector3 destination { get; private set; }
         internal bool hasPath;
 
         public bool SetDestination(Vector3 target)
