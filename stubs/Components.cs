@@ -3,8 +3,6 @@
  * and cameras. Nothing is heard or seen; each keeps what the scripts set, for the host to read.
  */
 using System;
-using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -52,12 +50,11 @@ namespace UnityEngine
     {
         public float speed = 1;
         string state;
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => state = stateName;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state };
-        public void SetFloat(string name, float value) => floats[name] = value;
-        public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0;
+        // Blend parameters drive no animation here.
+        public void SetFloat(string name, float value) { }
     }
 
     public class Animation : Behaviour

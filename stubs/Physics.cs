@@ -21,7 +21,6 @@ namespace UnityEngine
         internal Vector3 Max(Vector3 at) => at + transform.rotation * center + Extents;
         internal Vector3 min => Min(transform.position);
         internal Vector3 max => Max(transform.position);
-        internal bool live => enabled && gameObject.activeInHierarchy;
     }
 
     public class BoxCollider : Collider { }
@@ -63,7 +62,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public float distance;
-        public Vector3 point;
         public Transform transform => collider.transform;
     }
 
@@ -84,11 +82,7 @@ namespace UnityEngine
 
         internal static bool Ignored(Collider a, Collider b) => ignored.Contains((a, b)) || ignored.Contains((b, a));
 
-        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
-        {
-            if (ignore) ignored.Add((collider1, collider2));
-            else ignored.Remove((collider1, collider2));
-        }
+        public static void IgnoreCollision(Collider collider1, Collider collider2) => ignored.Add((collider1, collider2));
 
         static bool Overlap(Collider a, Collider b)
         {
@@ -118,7 +112,7 @@ namespace UnityEngine
                 }
                 bool inside = ray.origin.x > lo.x && ray.origin.x < hi.x && ray.origin.y > lo.y && ray.origin.y < hi.y && ray.origin.z > lo.z && ray.origin.z < hi.z;
                 if (!miss && !inside && (hitInfo.collider == null || near < hitInfo.distance))
-                    hitInfo = new RaycastHit { collider = c, distance = near, point = ray.GetPoint(near) };
+                    hitInfo = new RaycastHit { collider = c, distance = near };
             }
             return hitInfo.collider != null;
         }
