@@ -53,11 +53,11 @@ public class InventorySystem : MonoBehaviour
         {
             value.RemoveFromStack();
 
-            int index = inventorySlots.FindItem(referenceData);
-
-            inventorySlots.RemoveSlot(index, emptySlot);
             if (value.stackSize == 0)
             {
+                int index = inventorySlots.FindItem(referenceData);
+
+                inventorySlots.RemoveSlot(index, emptySlot);
                 inventory.Remove(value);
                 itemDictionary.Remove(referenceData);
             }

@@ -66,6 +66,7 @@ public class InventoryTests : World
 		Frames();
 		InventoryItemData key = Item("Key");
 		InventorySystem.current.Add(Rock);
+		InventorySystem.current.Add(Rock);
 		InventorySystem.current.Add(key);
 		Press(KeyCode.E);
 		Assert.Null(GameObject.Find("Rock(Clone)"));
@@ -74,10 +75,13 @@ public class InventoryTests : World
 		Press(KeyCode.E);
 		GameObject thrown = GameObject.Find("Rock(Clone)");
 		Assert.True(thrown.GetComponent<Rigidbody>().velocity.z > 14);
-		Assert.True(InventorySystem.current.Get(Rock) == null && slots.slots[0].data == null && slots.slots[1].data == key && !slots.throwRock.rockEquipped);
+		Assert.True(InventorySystem.current.Get(Rock).stackSize == 1 && slots.slots[0].data == Rock && !slots.throwRock.rockEquipped);
 		Assert.True(slots.throwRock.equipUI.name == "Empty" && slots.throwRock.equipImage.sprite == Empty.icon);
 		Run(0.5f);
 		Assert.True(thrown.transform.position.z > 8);
+		slots.slots[0].button.onClick.Invoke();
+		Press(KeyCode.E);
+		Assert.True(InventorySystem.current.Get(Rock) == null && slots.slots[0].data == null && slots.slots[1].data == key);
 		InventorySystem.current.Add(Rock);
 		Assert.True(slots.slots[0].data == Rock && slots.slots[1].data == key);
 	}
