@@ -35,18 +35,7 @@ namespace UnityEngine
         internal override Vector3 Extents => new Vector3(radius, height / 2, radius);
 
         // Moves by motion, and stands on top of a solid collider that its centre was above.
-        public void Move(Vector3 motion)
-        {
-            Vector3 after = transform.position + motion;
-            float centerBefore = transform.position.y + center.y;
-            foreach (Collider c in Physics.Live().Where(c => !c.isTrigger && c.gameObject != gameObject && !Physics.Ignored(this, c)))
-            {
-                Vector3 lo = Min(after), hi = Max(after), cMin = c.min, cMax = c.max;
-                bool over = lo.x < cMax.x && hi.x > cMin.x && lo.z < cMax.z && hi.z > cMin.z;
-                if (over && centerBefore >= cMax.y && lo.y < cMax.y) after.y += cMax.y - lo.y;
-            }
-            transform.position = after;
-        }
+        public void Move(Vector3 motion) => transform.position = Physics.Land(this, transform.position + motion);
     }
 
     public class Rigidbody : Component
@@ -83,6 +72,19 @@ namespace UnityEngine
         internal static bool Ignored(Collider a, Collider b) => ignored.Contains((a, b)) || ignored.Contains((b, a));
 
         public static void IgnoreCollision(Collider collider1, Collider collider2) => ignored.Add((collider1, collider2));
+
+        // Where a collider moving from its place to after ends: on top of a solid collider that its centre was above.
+        internal static Vector3 Land(Collider self, Vector3 after)
+        {
+            float centerBefore = self.transform.position.y + self.center.y;
+            foreach (Collider c in Live().Where(c => !c.isTrigger && c.gameObject != self.gameObject && !Ignored(self, c)))
+            {
+                Vector3 lo = self.Min(after), hi = self.Max(after), cMin = c.min, cMax = c.max;
+                bool over = lo.x < cMax.x && hi.x > cMin.x && lo.z < cMax.z && hi.z > cMin.z;
+                if (over && centerBefore >= cMax.y && lo.y < cMax.y) after.y += cMax.y - lo.y;
+            }
+            return after;
+        }
 
         static bool Overlap(Collider a, Collider b)
         {
@@ -139,7 +141,11 @@ namespace UnityEngine
                 if (body != null)
                 {
                     if (body.useGravity) body.velocity += gravity * dt;
-                    o.transform.position += body.velocity * dt;
+                    Vector3 after = o.transform.position + body.velocity * dt;
+                    Collider own = o.GetComponent<Collider>();
+                    Vector3 landed = own != null ? Land(own, after) : after;
+                    if (landed.y > after.y) body.velocity = Vector3.zero;
+                    o.transform.position = landed;
                     if (body.angularVelocity.magnitude > 0)
                         o.transform.rotation = Quaternion.AngleAxis(body.angularVelocity.magnitude * Mathf.Rad2Deg * dt, body.angularVelocity) * o.transform.rotation;
                 }

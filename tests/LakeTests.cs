@@ -100,12 +100,14 @@ public class LakeTests : World
 		Run(5);
 		Assert.Equal(10, Ghost.framesBetweenSwap);
 
-		var landing = new Vector3(0, 0, 18);
-		float before = Vector3.Distance(spectre.transform.position, landing);
+		spectre.speed = 4;
 		Throw();
 		Run(1.5f);
 		Assert.True(spectre.getRock && Ghost.framesBetweenSwap == 2);
-		Assert.True(Vector3.Distance(spectre.transform.position, landing) < before - 0.3f);
+		Transform rock = GameObject.Find("Rock(Clone)").transform;
+		Run(6);
+		Assert.Equal(-0.85f, rock.position.y, 3);
+		Assert.True(!spectre.getRock && Vector3.Distance(spectre.transform.position, rock.position) < 6);
 	}
 
 	[Fact]
