@@ -36,7 +36,7 @@ public class DeathTests : World
 	}
 
 	[Fact]
-	public void FallingOrTheSpectreBlacksOutAndReloadsOnlyOnceTheSoundEnds()
+	public void FallingBlacksOutAndReloadsOnlyOnceTheSoundEnds()
 	{
 		PlayerMovement player = Player();
 		GameObject pit = Obj("Pit", 0, 1, 3), black = Obj("Black", active: false);
@@ -48,15 +48,6 @@ public class DeathTests : World
 		Assert.Empty(loaded);
 		Run(0.5f);
 		Assert.Equal(new[] { 0 }, loaded);
-
-		GameObject spectre = Obj("Spectre"), blackAgain = Obj("Black", active: false);
-		DeathBySpectre kill = Add<DeathBySpectre>(spectre, d => { d.deathSound = Sound(spectre, 1); d.blackSquare = blackAgain; });
-		kill.KillPlayer();
-		Assert.True(blackAgain.activeSelf && kill.deathSound.isPlaying);
-		Run(0.9f);
-		Assert.Single(loaded);
-		Run(0.2f);
-		Assert.Equal(new[] { 0, 0 }, loaded);
 	}
 
 	[Fact]

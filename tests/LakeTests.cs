@@ -124,8 +124,10 @@ public class LakeTests : World
 		Assert.True(spectre.meshes[0].GetComponent<Renderer>().material.color.r > 0.6f);
 		Assert.Equal("The sound is hurting him!", text.text);
 		Assert.False(black.activeSelf);
-		Run(6);
-		Assert.True(black.activeSelf);
+		Run(4.5f);
+		Assert.True(black.activeSelf && loaded.Count == 0);
+		Run(1);
+		Assert.Equal(new[] { 0 }, loaded);
 	}
 
 	[Fact]

@@ -12,12 +12,7 @@ public class PlayerTests : World
 		Button start = Add<Button>(Obj("Start", parent: canvas)), quit = Add<Button>(Obj("Quit", parent: canvas));
 		start.onClick.AddListener(menu.StartGame);
 		quit.onClick.AddListener(menu.QuitGame);
-		int quits = 0;
-		System.Action onQuit = () => quits++;
-		Application.quitting += onQuit;
-		quit.onClick.Invoke();
-		Application.quitting -= onQuit;
-		Assert.Equal(1, quits);
+		Assert.Equal(1, Quits(quit.onClick.Invoke));
 
 		start.onClick.Invoke();
 		Assert.True(menu.click.isPlaying);
