@@ -39,6 +39,7 @@ public class PlacePart : MonoBehaviour
     {
         if (other == player)
         {
+            hasItem = false;
             placeholderItem.GetComponent<cakeslice.Outline>().eraseRenderer = true;
         }
     }

@@ -27,4 +27,12 @@ public class UnlockChest : MonoBehaviour
             hasItem = true;
         }
     }
+
+    private void OnTriggerExit(Collider other)
+    {
+        if (other == playerCollider)
+        {
+            hasItem = false;
+        }
+    }
 }

@@ -138,6 +138,10 @@ public class InventoryTests : World
 		Run(0.3f, KeyCode.S);
 		equip.name = "Key";
 		Run(0.3f, KeyCode.W);
+		Run(0.3f, KeyCode.S);
+		Press(KeyCode.E);
+		Assert.True(chest);
+		Run(0.3f, KeyCode.W);
 		Press(KeyCode.E);
 		Assert.True(!chest && opened.activeSelf && inside.activeSelf);
 	}

@@ -27,6 +27,13 @@ public class WorldTests : World
 			w.cable = parts[0]; w.battery = parts[1]; w.wing = parts[2]; w.pivot = rotor.gameObject; w.pivotLD = rotorLD.gameObject;
 			w.zidovi = walls; w.fogOkolo = fog; w.kamera = end; w.Player = player.gameObject;
 		});
+		equip.name = "Cable";
+		Place(player, 5, 1, 0);
+		Frames();
+		Place(player, 0, 1, 0);
+		Frames();
+		Press(KeyCode.E);
+		Assert.False(parts[0].activeSelf);
 		for (int i = -1; i < 3; i++)
 		{
 			equip.name = names[i < 0 ? 1 : i];
