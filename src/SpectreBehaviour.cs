@@ -64,9 +64,10 @@ public class SpectreBehaviour : MonoBehaviour
 
     void Update()
     {
-        //Makes sure the source transform follows the Player unless a rock was thrown
-        if (!getRock)
+        //Makes sure the source transform follows the Player unless a thrown rock is still there
+        if (!getRock || !sourceTransform)
         {
+            getRock = false;
             sourceTransform = player.GetComponent<Transform>();
         }
 
@@ -180,16 +181,17 @@ public class SpectreBehaviour : MonoBehaviour
                     targetPosition = new Vector3(sourceTransform.position.x, transform.position.y, sourceTransform.position.z);
                 }
                 transform.position = Vector3.MoveTowards(transform.position, targetPosition, speed * Time.deltaTime);
+            }
 
-                if (Vector3.Distance(transform.position, sourceTransform.position) < 5f && sourceTransform != player.GetComponent<Transform>())
-                {
-                    getRock = false;
-                    transform.LookAt(player.GetComponent<Transform>());
-                }
-                if (Vector3.Distance(transform.position, sourceTransform.position) < 5f && sourceTransform == player.GetComponent<Transform>())
-                {
-                    killPlayer = true;
-                }
+            if (Vector3.Distance(transform.position, sourceTransform.position) < 5f && sourceTransform != player.GetComponent<Transform>())
+            {
+                getRock = false;
+                transform.LookAt(player.GetComponent<Transform>());
+            }
+            if (Vector3.Distance(transform.position, sourceTransform.position) < 5f && sourceTransform == player.GetComponent<Transform>())
+            {
+                killPlayer = true;
+                playAlert = true;
             }
         }
     }

@@ -108,6 +108,15 @@ public class LakeTests : World
 		Run(6);
 		Assert.Equal(-0.85f, rock.position.y, 3);
 		Assert.True(!spectre.getRock && Vector3.Distance(spectre.transform.position, rock.position) < 6);
+		spectre.speed = 0;
+		Place(spectre, 4, 0, 20);
+		Throw();
+		Run(1.5f);
+		Assert.False(spectre.getRock);
+		Place(spectre, 0, 0, 40);
+		Throw();
+		Run(11.5f);
+		Assert.False(spectre.getRock);
 	}
 
 	[Fact]
