@@ -20,7 +20,7 @@ public class Floater : MonoBehaviour
     void Update()
     {
         // Spin object around Y-Axis
-        posOffset = transform.localPosition;
+        posOffset += transform.localPosition - tempPos;
         transform.Rotate(new Vector3(0f, Time.deltaTime * degreesPerSecond, 0f), Space.World);
 
         // Float up/down with a Sin()

@@ -143,7 +143,7 @@ public class WorldTests : World
 		RotateLD rotorLD = Add<RotateLD>(Obj("RotorLD"));
 		Floater floater = Add<Floater>(Obj("Floater"));
 		Run(0.5f);
-		Assert.True(floater.transform.position.y > 0.5f);
+		Assert.Equal(0.5f, floater.transform.position.y, 3);
 		Run(1.5f);
 		Assert.Equal(20, rotor.transform.eulerAngles.z, 1);
 		Assert.Equal(200, rotorLD.transform.eulerAngles.y, 1);
