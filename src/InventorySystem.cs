@@ -57,7 +57,8 @@ public class InventorySystem : MonoBehaviour
             {
                 int index = inventorySlots.FindItem(referenceData);
 
-                inventorySlots.RemoveSlot(index, emptySlot);
+                if (index >= 0)
+                    inventorySlots.RemoveSlot(index, emptySlot);
                 inventory.Remove(value);
                 itemDictionary.Remove(referenceData);
             }
