@@ -23,10 +23,11 @@ public class MouseCamLook : MonoBehaviour {
 		mouseDelta = Vector2.Scale(mouseDelta, new Vector2(sensitivity * smoothing, sensitivity * smoothing));
 
 		// With the default smoothing of 2, each axis moves halfway toward the new delta per frame,
-		// and the running sum is never clamped.
+		// and the pitch is clamped to straight up or down.
 		smoothV.x = Mathf.Lerp(smoothV.x, mouseDelta.x, 1f / smoothing);
 		smoothV.y = Mathf.Lerp(smoothV.y, mouseDelta.y, 1f / smoothing);
 		mouseLook += smoothV;
+		mouseLook.y = Mathf.Clamp(mouseLook.y, -90f, 90f);
 
 		transform.localRotation = Quaternion.AngleAxis(-mouseLook.y, Vector3.right);
 		character.transform.localRotation = Quaternion.AngleAxis(mouseLook.x, character.transform.up);

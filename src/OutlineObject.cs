@@ -12,6 +12,10 @@ public class OutlineObject : MonoBehaviour
         {
             if(hit.transform.gameObject.tag == "Outline")
             {
+                if(go != null && go != hit.transform.gameObject)
+                {
+                    go.GetComponent<cakeslice.Outline>().enabled = false;
+                }
                 go = hit.transform.gameObject;
                 go.GetComponent<cakeslice.Outline>().enabled = true;
             }
@@ -24,6 +28,11 @@ public class OutlineObject : MonoBehaviour
                 }
             }
            
+        }
+        else if(go != null && go.tag == "Outline")
+        {
+            go.GetComponent<cakeslice.Outline>().enabled = false;
+            go = null;
         }
     }
 }
