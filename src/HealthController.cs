@@ -54,7 +54,7 @@ public class HealthController : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         alreadyPlayingCough = false;
     }
-    void OnParticleCollision(GameObject objectt)
+    void OnParticleCollision(GameObject other)
     {
         if (currentHealth > 0)
         {
