@@ -16,9 +16,9 @@ public class SpectreStartCollision : MonoBehaviour
         spectre.GetComponent<Animator>().Play("Spectre_Introduction");
     }
 
-    private void OnTriggerEnter(Collider par)
+    private void OnTriggerEnter(Collider other)
     {
-        if (par.gameObject.name == "First Person Player" && !alreadyEntered)
+        if (other.gameObject.name == "First Person Player" && !alreadyEntered)
         {
             StartCoroutine(spectreStart());
             alreadyEntered = true;

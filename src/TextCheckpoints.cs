@@ -25,25 +25,25 @@ public class TextCheckpoints : MonoBehaviour
         
     }
 
-    private void OnTriggerEnter(Collider par)
+    private void OnTriggerEnter(Collider other)
     {
-        if (par.gameObject.name == "First Person Player")
+        if (other.gameObject.name == "First Person Player")
         {
             if (checkpoint == "Fireplace" )
             {
                 StartCoroutine(spectreUI.RockHint());
-                Physics.IgnoreCollision(par, GetComponent<Collider>());
+                Physics.IgnoreCollision(other, GetComponent<Collider>());
             }
 
             if (checkpoint == "Boulder" && onlyOnce)
             {
                 StartCoroutine(spectreUI.BoulderHint());
-                Physics.IgnoreCollision(par, GetComponent<Collider>());
+                Physics.IgnoreCollision(other, GetComponent<Collider>());
             }
             if (checkpoint == "Item" && onlyOnce)
             {
                 StartCoroutine(spectreUI.ItemHint());
-                Physics.IgnoreCollision(par, GetComponent<Collider>());
+                Physics.IgnoreCollision(other, GetComponent<Collider>());
             }
             if (checkpoint == "ThrowBoulder")
             {
@@ -56,16 +56,16 @@ public class TextCheckpoints : MonoBehaviour
             }
         }
     }
-    private void OnTriggerExit(Collider par)
+    private void OnTriggerExit(Collider other)
     {
-        if (par.gameObject.name == "First Person Player" && checkpoint == "ThrowBoulder")
+        if (other.gameObject.name == "First Person Player" && checkpoint == "ThrowBoulder")
         {
             keyMapping.GetComponent<Renderer>().enabled = false;
         }
     }
-    private void OnTriggerStay(Collider par)
+    private void OnTriggerStay(Collider other)
     {
-        if (par.gameObject.name == "First Person Player" && checkpoint == "ThrowBoulder")
+        if (other.gameObject.name == "First Person Player" && checkpoint == "ThrowBoulder")
         {
             if (Input.GetKeyDown(KeyCode.E))
             {
