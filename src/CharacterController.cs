@@ -17,18 +17,17 @@ public class CharacterController : MonoBehaviour {
 
 	void Update() {
 
-		float speed = 1.0f;
+		float currentSpeed = 1.0f;
 
 		if (Input.GetKey(KeyCode.LeftShift)){
-			speed = sprintSpeed; 
+			currentSpeed = sprintSpeed; 
 		}
 		else{
-			// The local hides the field, so this.speed reads the field.
-			speed = this.speed; 
+			currentSpeed = speed; 
 		}
 
-		translation = Input.GetAxis ("Vertical") * speed * Time.deltaTime;
-		straffe = Input.GetAxis ("Horizontal") * speed * Time.deltaTime;
+		translation = Input.GetAxis ("Vertical") * currentSpeed * Time.deltaTime;
+		straffe = Input.GetAxis ("Horizontal") * currentSpeed * Time.deltaTime;
 
 		transform.Translate (straffe, 0, translation);
 
