@@ -22,7 +22,6 @@ public class Enemy : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float dist = Vector3.Distance(transform.position, player.transform.position);
         Vector3 dirToPlayer = transform.position - player.transform.position;
         // newPos works out to the player's position: an enemy at (0,0,0) and a player at (5,0,2)
         // give (5,0,2).
