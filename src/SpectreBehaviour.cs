@@ -164,31 +164,31 @@ public class SpectreBehaviour : MonoBehaviour
         }
     }
     //Function that lets Spectre follow the player
-    public void MoveTowardsPlayer(Transform sourceTransform)
+    public void MoveTowardsPlayer(Transform target)
     {
-        if (sourceTransform)
+        if (target)
         {
-            transform.LookAt(sourceTransform);
-            if (Vector3.Distance(transform.position, sourceTransform.position) >= 5f)
+            transform.LookAt(target);
+            if (Vector3.Distance(transform.position, target.position) >= 5f)
             {
                 Vector3 targetPosition = new Vector3();
-                if (sourceTransform == player.GetComponent<Transform>())
+                if (target == player.GetComponent<Transform>())
                 {
                     targetPosition = new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z);
                 }
                 else
                 {
-                    targetPosition = new Vector3(sourceTransform.position.x, transform.position.y, sourceTransform.position.z);
+                    targetPosition = new Vector3(target.position.x, transform.position.y, target.position.z);
                 }
                 transform.position = Vector3.MoveTowards(transform.position, targetPosition, speed * Time.deltaTime);
             }
 
-            if (Vector3.Distance(transform.position, sourceTransform.position) < 5f && sourceTransform != player.GetComponent<Transform>())
+            if (Vector3.Distance(transform.position, target.position) < 5f && target != player.GetComponent<Transform>())
             {
                 getRock = false;
                 transform.LookAt(player.GetComponent<Transform>());
             }
-            if (Vector3.Distance(transform.position, sourceTransform.position) < 5f && sourceTransform == player.GetComponent<Transform>())
+            if (Vector3.Distance(transform.position, target.position) < 5f && target == player.GetComponent<Transform>())
             {
                 killPlayer = true;
                 playAlert = true;
