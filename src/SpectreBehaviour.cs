@@ -8,7 +8,7 @@ public class SpectreBehaviour : MonoBehaviour
     public List<GameObject> meshes;
     public GameObject player;
     public SpectreUI spectreUI;
-    private PlayerMovement script;
+    private PlayerMovement playerMovement;
     private AnimateGhost spectreAnim;
     private Animator spectreAnimator;
     public Transform sourceTransform;
@@ -38,7 +38,7 @@ public class SpectreBehaviour : MonoBehaviour
     void Start()
     {
         teleportLocations = new List<Vector3>();
-        script = player.GetComponent<PlayerMovement>();
+        playerMovement = player.GetComponent<PlayerMovement>();
         sourceTransform = player.GetComponent<Transform>();
         spectreAnim = GetComponent<AnimateGhost>();
         spectreAnimator = GetComponent<Animator>();
@@ -72,7 +72,7 @@ public class SpectreBehaviour : MonoBehaviour
         }
 
        //Play sound and run towards player
-       if ((!script.isCrouching && script.isInWater || getRock) && !dead && !killPlayer || moveTowardsPlayer && !killPlayer)
+       if ((!playerMovement.isCrouching && playerMovement.isInWater || getRock) && !dead && !killPlayer || moveTowardsPlayer && !killPlayer)
         {
             
             spectreAnim.framesBetweenSwap = 2;
