@@ -23,10 +23,10 @@ public class Parent_click : MonoBehaviour
         anim_door = prison.GetComponent<Animation>();
     }
 
-    public void OnChildClick(string name, AudioSource button)
+    public void OnChildClick(string buttonName, AudioSource buttonSound)
     {
 
-        switch (name)
+        switch (buttonName)
         {
             case "button0":
                
@@ -136,7 +136,7 @@ public class Parent_click : MonoBehaviour
             default:
                 break;
         }
-        button.Play();
+        buttonSound.Play();
             if (!clicked[0] && !clicked[1] && clicked[2] && !clicked[3] && !clicked[4] && clicked[5] && clicked[6] && !clicked[7])
         {
            
