@@ -102,8 +102,8 @@ public class Werewolf_Walk : MonoBehaviour
         source.Play();
         animator.speed = 3;
 
-        GameObject open = GameObject.Find("Werewolf_dest");
-        agent.SetDestination(open.transform.position);
+        GameObject destination = GameObject.Find("Werewolf_dest");
+        agent.SetDestination(destination.transform.position);
     }
     public void atFirstPerson()
     {
